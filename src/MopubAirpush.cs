@@ -1,4 +1,4 @@
-using Teldetix;
+using Heyzap;
 using UnityEngine;
 
 

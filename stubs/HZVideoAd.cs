@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Teldetix {
+namespace Heyzap {
 
 	public class HZVideoAd {
 
