@@ -95,6 +95,10 @@ public class MopubAirpush {
 			return;
 		}
 		activity.Call ("runOnUiThread", new AndroidJavaRunnable (delegate {
+			// Checked again here, where banner is set, for a call made before an earlier one ran.
+			if (banner != null) {
+				return;
+			}
 			banner = new AndroidJavaObject ("com.mopub.mobileads.MoPubView", new object[]{ activity });
 			banner.Call ("setAdUnitId", id);
 			banner.Set<bool> ("is360ad", true);
